@@ -43,18 +43,17 @@ namespace Imd_Stsm
         }
 
         //字典 sCode 下的各项
+        private const string sDictSql = "select dict_cde CDE, dict_value NM from sys_dict " +
+                                        " where parent_id=(select dict_id from sys_dict where dict_cde=:code) order by dict_id";
+
         public static int SetComboBox_Dict(ComboBox cb, string sCode)
         {
-            return SetComboBox(cb, "select dict_cde CDE, dict_value NM from sys_dict " +
-                                   " where parent_id=(select dict_id from sys_dict where dict_cde=:code) order by dict_id",
-                               false, new OracleParameter("code", sCode));
+            return SetComboBox(cb, sDictSql, false, new OracleParameter("code", sCode));
         }
 
         public static int SetComboBox_Dict_All(ComboBox cb, string sCode)
         {
-            return SetComboBox(cb, "select dict_cde CDE, dict_value NM from sys_dict " +
-                                   " where parent_id=(select dict_id from sys_dict where dict_cde=:code) order by dict_id",
-                               true, new OracleParameter("code", sCode));
+            return SetComboBox(cb, sDictSql, true, new OracleParameter("code", sCode));
         }
 
         //病区列表，sAll 为 "0" 时首行是全部

@@ -70,9 +70,9 @@ namespace Imd_Stsm.Tests
                 new OracleParameter("cre", new DateTime(2026, 12, 11, 7, 15, 0)));
         }
 
-        private T Ctl<T>(string sName)
+        private T Ctl<T>(string sName, Imd_Stsm form = null)
         {
-            return (T)typeof(Imd_Stsm).GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
+            return (T)typeof(Imd_Stsm).GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form ?? frm);
         }
 
         private void Raise(string sHandler, EventArgs e)
@@ -135,8 +135,7 @@ namespace Imd_Stsm.Tests
             using (Imd_Stsm frm2 = new Imd_Stsm())
             {
                 frm2.Show();
-                ComboBox cbArea = (ComboBox)typeof(Imd_Stsm).GetField("cbArea", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm2);
-                Assert.Equal("A2", cbArea.SelectedValue);
+                Assert.Equal("A2", Ctl<ComboBox>("cbArea", frm2).SelectedValue);
             }
         }
 
@@ -241,28 +240,25 @@ namespace Imd_Stsm.Tests
             Assert.Equal("", Ctl<TextBox>("tbPat_Nm").Text);
         }
    
-        //打印后 cups-pdf 在 ~/PDF 写下的新文件的文字
-        private static string PrintedText(string[] before)
-        {
-            string sDir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
-            for (int i = 0; i < 300; i++, Thread.Sleep(100))
-            {
-                string[] news = Directory.Exists(sDir) ? Directory.GetFiles(sDir, "*.pdf").Except(before).ToArray() : new string[0];
-                if (news.Length == 0 || new FileInfo(news[0]).Length == 0)
-                    continue;
-                Thread.Sleep(500);
-                Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + news[0] + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-                string sText = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                return sText;
-            }
-            return "";
-        }
+        //cups-pdf 把打印的页写到 ~/PDF
+        private static readonly string sPdfDir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
 
         private static string[] Pdfs()
         {
-            string sDir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
-            return Directory.Exists(sDir) ? Directory.GetFiles(sDir, "*.pdf") : new string[0];
+            return Directory.Exists(sPdfDir) ? Directory.GetFiles(sPdfDir, "*.pdf") : new string[0];
+        }
+
+        //打印后新写下的 PDF 的文字
+        private static string PrintedText(string[] before)
+        {
+            for (int i = 0; i < 300 && Pdfs().Except(before).All(f => new FileInfo(f).Length == 0); i++)
+                Thread.Sleep(100);
+            Thread.Sleep(500);
+            Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + Pdfs().Except(before).FirstOrDefault() + "\" -")
+                                      { UseShellExecute = false, RedirectStandardOutput = true });
+            string sText = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return sText;
         }
 
         //未打印的三条里勾两条
