@@ -103,13 +103,14 @@ namespace Imd_Stsm
                 {
                     if (dgvOrd.Rows[i].Cells["SEL"].FormattedValue.ToString().ToUpper() == "TRUE")
                     {
-                        string _med_seq = OrdDt.Tables[0].Rows[i]["MED_SEQ"].ToString();
-                        string _cht_id = OrdDt.Tables[0].Rows[i]["CHT_ID"].ToString();
-                        string _dept_cde = OrdDt.Tables[0].Rows[i]["DEPT_CDE"].ToString();
-                        string _bed_cde = OrdDt.Tables[0].Rows[i]["BED_CDE"].ToString();
-                        string _ord_seq = OrdDt.Tables[0].Rows[i]["ORD_SEQ"].ToString();
-                        string _prc_cde = OrdDt.Tables[0].Rows[i]["PRC_CDE"].ToString();
-                        string _ord_dt = OrdDt.Tables[0].Rows[i]["ORD_DT"].ToString();
+                        DataRow dr = ((DataRowView)dgvOrd.Rows[i].DataBoundItem).Row; //表格排序后行号与表的行号不同
+                        string _med_seq = dr["MED_SEQ"].ToString();
+                        string _cht_id = dr["CHT_ID"].ToString();
+                        string _dept_cde = dr["DEPT_CDE"].ToString();
+                        string _bed_cde = dr["BED_CDE"].ToString();
+                        string _ord_seq = dr["ORD_SEQ"].ToString();
+                        string _prc_cde = dr["PRC_CDE"].ToString();
+                        string _ord_dt = dr["ORD_DT"].ToString();
 
                         if (Imd_Class.Inst_Imd_Rec(_prn_seq, i + 1, "11", _med_seq, _cht_id, _dept_cde, _bed_cde, _ord_seq, "", _prc_cde,
                                          0, 0, 0, "", "", "", "", "", "", _ord_dt, "", "", "") == -1)
@@ -120,8 +121,8 @@ namespace Imd_Stsm
                         string sSql = "update MDI_DLVY set PRN_FLG='Y' where MED_SEQ='" + _med_seq + "'";
                         if (dbAccess.ExecuteNonQuery(CommandType.Text, sSql) == -1)
                         {
-                            sMess = "床号：" + OrdDt.Tables[0].Rows[i]["BED_CDE"].ToString() + "\r\n" +
-                                     OrdDt.Tables[0].Rows[i]["PRC_NM"].ToString() + "\r\n\r\n修改打印标志失败！";
+                            sMess = "床号：" + dr["BED_CDE"].ToString() + "\r\n" +
+                                     dr["PRC_NM"].ToString() + "\r\n\r\n修改打印标志失败！";
                             return -1;
                         }
                         dgvOrd.Rows[i].Cells["PRN_FLG"].Value = "Y";
@@ -159,14 +160,15 @@ namespace Imd_Stsm
                 {
                     if (dgvOrd.Rows[i].Cells["SEL"].FormattedValue.ToString().ToUpper() == "TRUE")
                     {
-                        string _med_seq = OrdDt.Tables[0].Rows[i]["MED_SEQ"].ToString();
-                        string _cht_id = OrdDt.Tables[0].Rows[i]["CHT_ID"].ToString();
-                        string _dept_cde = OrdDt.Tables[0].Rows[i]["DEPT_CDE"].ToString();
-                        string _bed_cde = OrdDt.Tables[0].Rows[i]["BED_CDE"].ToString();
-                        string _dt_seq = OrdDt.Tables[0].Rows[i]["DT_SEQ"].ToString();
-                        string _ord_seq = OrdDt.Tables[0].Rows[i]["ORD_SEQ"].ToString();
-                        string _prc_cde = OrdDt.Tables[0].Rows[i]["PRC_CDE"].ToString();
-                        string _cre_dt = OrdDt.Tables[0].Rows[i]["CRE_DT"].ToString();
+                        DataRow dr = ((DataRowView)dgvOrd.Rows[i].DataBoundItem).Row; //表格排序后行号与表的行号不同
+                        string _med_seq = dr["MED_SEQ"].ToString();
+                        string _cht_id = dr["CHT_ID"].ToString();
+                        string _dept_cde = dr["DEPT_CDE"].ToString();
+                        string _bed_cde = dr["BED_CDE"].ToString();
+                        string _dt_seq = dr["DT_SEQ"].ToString();
+                        string _ord_seq = dr["ORD_SEQ"].ToString();
+                        string _prc_cde = dr["PRC_CDE"].ToString();
+                        string _cre_dt = dr["CRE_DT"].ToString();
 
                         if (Imd_Class.Inst_Imd_Rec(_prn_seq, i + 1, "13", _med_seq, _cht_id, _dept_cde, _bed_cde, _ord_seq, "", _prc_cde,
                                          0, 0, 0, "", "", "", "", "", "", _cre_dt, "", "", "", "", _dt_seq) == -1)
@@ -177,8 +179,8 @@ namespace Imd_Stsm
                         string sSql = "update MDI_DLVY set PRN_FLG='Y' where MED_SEQ='" + _med_seq + "'";
                         if (dbAccess.ExecuteNonQuery(CommandType.Text, sSql) == -1)
                         {
-                            sMess = "床号：" + OrdDt.Tables[0].Rows[i]["BED_CDE"].ToString() + "\r\n" +
-                                     OrdDt.Tables[0].Rows[i]["PRC_NM"].ToString() + "\r\n\r\n修改打印标志失败！";
+                            sMess = "床号：" + dr["BED_CDE"].ToString() + "\r\n" +
+                                     dr["PRC_NM"].ToString() + "\r\n\r\n修改打印标志失败！";
                             return -1;
                         }
                         dgvOrd.Rows[i].Cells["PRN_FLG"].Value = "Y";

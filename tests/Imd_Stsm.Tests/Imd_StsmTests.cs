@@ -261,14 +261,15 @@ namespace Imd_Stsm.Tests
             return sText;
         }
 
-        //未打印的三条里勾两条
+        //未打印的三条按病区床号排序（如点列头），勾前两条
         private void TickTwoOfThree()
         {
             Search("%", "%", "N", "");
             DataGridView dgv = Ctl<DataGridView>("dgvOrd");
-            Assert.Equal(new[] { "1", "2", "7" }, OrdersShown());
+            dgv.Sort(dgv.Columns["BED_CDE"], System.ComponentModel.ListSortDirection.Ascending);
+            Assert.Equal(new[] { "1", "7", "2" }, OrdersShown());
             dgv.Rows[0].Cells["SEL"].Value = true;
-            dgv.Rows[2].Cells["SEL"].Value = true;
+            dgv.Rows[1].Cells["SEL"].Value = true;
         }
 
         [Fact]
@@ -281,7 +282,7 @@ namespace Imd_Stsm.Tests
             Assert.Equal("1/11/1/C0001/W11-01/P1/2026/12/10 08:30:00,1/11/7/C0003/W12-03/P2/",
                          Scalar("select PRN_SEQ||'/'||PRN_TYPE||'/'||MED_SEQ||'/'||CHT_ID||'/'||BED_CDE||'/'||PRC_CDE||'/'||ORD_DT from MDI_PRN_REC order by ROW_NO"));
             Assert.Equal("1,3,7", Scalar("select MED_SEQ from MDI_DLVY where PRN_FLG='Y' order by MED_SEQ"));
-            Assert.Equal(new[] { "Y", "N", "Y" }, Column("PRN_FLG"));
+            Assert.Equal(new[] { "Y", "Y", "N" }, Column("PRN_FLG"));
             string sText = PrintedText(before);
             Assert.Contains("皮试单", sText);
             Assert.Contains("张三", sText);
@@ -310,7 +311,7 @@ namespace Imd_Stsm.Tests
         public void Print_ThatFailsOnTheSecondOrder_SaysSoAndLeavesTheTablesAsTheyWere()
         {
             TickTwoOfThree();
-            Sql("insert into MDI_PRN_REC (PRN_SEQ, ROW_NO) values (1, 3)"); //第二条明细写不进去
+            Sql("insert into MDI_PRN_REC (PRN_SEQ, ROW_NO) values (1, 2)"); //第二条明细写不进去
             foreach (string sButton in new[] { "btnPrn_Bill", "btnPrn_Lbl" })
             {
                 string sMess = null;
