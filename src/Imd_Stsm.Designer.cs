@@ -185,7 +185,7 @@ namespace Imd_Stsm
             this.btnExit.TabIndex = 10;
             this.btnExit.Text = "离开";
             this.btnExit.UseVisualStyleBackColor = true;
-            this.btnExit.Click += new System.EventHandler(this.button9_Click);
+            this.btnExit.Click += new System.EventHandler(this.btnExit_Click);
             // 
             // btnPrn_Bill
             // 

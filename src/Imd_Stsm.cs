@@ -205,7 +205,7 @@ namespace Imd_Stsm
         }
 
         //离开
-        private void button9_Click(object sender, EventArgs e)
+        private void btnExit_Click(object sender, EventArgs e)
         {
             this.Close();
         }
