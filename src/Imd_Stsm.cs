@@ -144,7 +144,7 @@ namespace Imd_Stsm
         }
 
         //打印皮试标签
-        private int Prn_Lal(out string sMess)
+        private int Prn_Lbl(out string sMess)
         {
             try
             {
@@ -340,7 +340,7 @@ namespace Imd_Stsm
         {
             string sMes = "";
             Global.BeginTrans();
-            if (Prn_Lal(out sMes) == -1)
+            if (Prn_Lbl(out sMes) == -1)
             {
                 Global.RollBackTrans();
                 MessageBox.Show(sMes + "打印失败！");
