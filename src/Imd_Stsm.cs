@@ -269,8 +269,7 @@ namespace Imd_Stsm
                 }
 
                 //窗体查找病人
-                frmFind.SFindCode _sfindcode = new frmFind.SFindCode();
-                _sfindcode = Imd_Class.FindPat(cbDept.SelectedValue.ToString(), tbCht_Id.Text.Trim(),"1");
+                frmFind.SFindCode _sfindcode = Imd_Class.FindPat(cbDept.SelectedValue.ToString(), tbCht_Id.Text.Trim(),"1");
                 if (_sfindcode.RowCount == 0)
                 {
                     return;
@@ -288,8 +287,7 @@ namespace Imd_Stsm
         {
             try
             {
-                frmFind.SFindCode _sfindcode = new frmFind.SFindCode();
-                _sfindcode = Imd_Class.FindPat(cbDept.SelectedValue.ToString() , tbCht_Id.Text.Trim(), "1");
+                frmFind.SFindCode _sfindcode = Imd_Class.FindPat(cbDept.SelectedValue.ToString() , tbCht_Id.Text.Trim(), "1");
                 if (_sfindcode.RowCount == 0)
                 {
                     return;
